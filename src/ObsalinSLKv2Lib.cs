@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 using System.Text;
 
 /// <summary>
-/// This file include a mapping to native methods exported from unmanaged obsalinSLKv2Lib.dll.
+/// This file includes a mapping to native methods exported from unmanaged ObsalinSLKv2Lib.dll.
 /// </summary>
 namespace FenveZo
 {
